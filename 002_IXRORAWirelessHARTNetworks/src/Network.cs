@@ -100,9 +100,22 @@ namespace IXRORA.WirelessHART.Networks
 		}
 		
 		// <summary>
-		// Refreshes this Network.
+		// Refreshes this Network. An exception raises RefreshError and still reaches the caller.
 		// </summary>
 		public void Refresh()
+		{
+			try
+			{
+				this.RefreshDevicesAndConnections();
+			}
+			catch (Exception exception)
+			{
+				this.OnRefreshError(exception);
+				throw;
+			}
+		}
+
+		private void RefreshDevicesAndConnections()
 		{
 			// Refreshing is raised before any network read, so handlers run even if the load then
 			// throws.

@@ -56,7 +56,7 @@ namespace IXRORA.WirelessHART.Networks
 			document.XmlResolver = null;
 
 			HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(request);
-			using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
+			using (HttpWebResponse webResponse = GetResponse(webRequest))
 			{
 				// Any status other than OK leaves the document empty, and the parser below then
 				// throws for the missing root node instead of returning an empty collection.
@@ -176,7 +176,7 @@ namespace IXRORA.WirelessHART.Networks
 			document.XmlResolver = null;
 
 			HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(request);
-			using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
+			using (HttpWebResponse webResponse = GetResponse(webRequest))
 			{
 				if (webResponse.StatusCode == HttpStatusCode.OK)
 				{
@@ -266,6 +266,29 @@ namespace IXRORA.WirelessHART.Networks
 			}
 
 			return items;
+		}
+
+		/// <summary>
+		/// Sends a request to the gateway. The gateway answers with a self-signed certificate, so
+		/// it is accepted for this request; the validation callbacks in place before are kept in
+		/// the _msOld fields and put back afterwards.
+		/// </summary>
+		private static HttpWebResponse GetResponse(HttpWebRequest webRequest)
+		{
+			_msOldServerCertificateValidationCallback = ServicePointManager.ServerCertificateValidationCallback;
+			_msOldRequestServerCertificateValidationCallback = webRequest.ServerCertificateValidationCallback;
+			RemoteCertificateValidationCallback acceptGatewayCertificate = delegate { return true; };
+			ServicePointManager.ServerCertificateValidationCallback = acceptGatewayCertificate;
+			webRequest.ServerCertificateValidationCallback = acceptGatewayCertificate;
+			try
+			{
+				return (HttpWebResponse)webRequest.GetResponse();
+			}
+			finally
+			{
+				webRequest.ServerCertificateValidationCallback = _msOldRequestServerCertificateValidationCallback;
+				ServicePointManager.ServerCertificateValidationCallback = _msOldServerCertificateValidationCallback;
+			}
 		}
 
 		/// <summary>
