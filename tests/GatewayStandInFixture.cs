@@ -46,13 +46,27 @@ namespace IXRORA.Tests
             File.WriteAllText(Path.Combine(Folder, name), content);
         }
 
+        private static readonly Random random = new Random();
+
+        /// <summary>
+        /// A free port below 32768, since the program keeps its Modbus port in a short.
+        /// </summary>
         public static int FreePort()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, random.Next(20000, 32768));
+                try
+                {
+                    listener.Start();
+                    int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                    listener.Stop();
+                    return port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
         }
 
         public static string MoteInfo(params string[] links)

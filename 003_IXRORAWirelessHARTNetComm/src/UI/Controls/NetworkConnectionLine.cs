@@ -222,7 +222,9 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                 // counts as a hit; a bare line path has no area to hit.
                 path.Widen(p);
 
-                isInLine = path.IsVisible(point);
+                // Mono's libgdiplus does not widen a path, so the outline test with the pen
+                // stands in there.
+                isInLine = path.IsVisible(point) || path.IsOutlineVisible(point, p);
             }
 
             return isInLine;
