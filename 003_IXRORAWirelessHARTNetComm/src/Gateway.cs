@@ -212,6 +212,20 @@ namespace IXRORA.WirelessHARTNetComm
         /// </summary>
         private void pollDevices(object state)
         {
+            // This runs on the timer's thread, where an exception would end the process; it stops
+            // polling and is reported through PollingException instead.
+            try
+            {
+                readDevices();
+            }
+            catch (Exception ex)
+            {
+                OnPollingException(ex.Message);
+            }
+        }
+
+        private void readDevices()
+        {
             // update port number from configuration
             master.port = portNo;
             (master as MbusMasterFunctions).setTimeout(Properties.Settings.Default.GatewayTimeout);

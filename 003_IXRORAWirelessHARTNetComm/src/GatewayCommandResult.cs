@@ -124,7 +124,7 @@ namespace IXRORA.WirelessHARTNetComm
                 return BitConverter.ToSingle(b2, 0);
             }
             else
-                return default(float);
+                return null;
         }
 
         /// <summary>
