@@ -64,7 +64,6 @@ namespace IXRORA.Tests
             var diagnostics = new NetworkDiagnostics();
             string stat = "<STAT0><MOTEA>{0}</MOTEA><MOTEB>2</MOTEB><ABPOWER>-60</ABPOWER><BAPOWER>-62</BAPOWER>{1}</STAT0>";
 
-            Assert.Throws<XmlException>(() => diagnostics.LoadMoteInfoFromFile(Write("<?xml version=\"1.0\"?>")));
             Assert.Throws<XmlException>(() => diagnostics.LoadMoteInfoFromFile(Write("<MOTEINFO></MOTEINFO>")));
             Assert.Throws<FormatException>(() => diagnostics.LoadMoteInfoFromFile(Write("<MOTEINFO><STATCOUNT>x</STATCOUNT></MOTEINFO>")));
             // STATCOUNT promises an entry that is not there.

@@ -104,6 +104,35 @@ namespace IXRORA.Tests
         }
 
         [Fact]
+        public void StartAndStopPollingFromTheToolbar()
+        {
+            string device = "<DEVICE{0}><SLAVEID>{1}</SLAVEID><STATUS>0</STATUS><DEVICEFLAG>0</DEVICEFLAG></DEVICE{0}>";
+            gateway.Write("DeviceInfo.xml", "<DEVICEINFO><DEVICECOUNT>3</DEVICECOUNT>" +
+                string.Format(device, 0, 2) + string.Format(device, 1, 3) + string.Format(device, 2, 4) + "</DEVICEINFO>");
+            using (var form = new MainForm())
+            {
+                form.Show();
+                var chartView = Find<TabControl>(form, "mainTabControl").TabPages.OfType<ChartView>().Single();
+                ToolStripItem start = Button(form, "startToolStripButton");
+                ToolStripItem stop = Button(form, "stopToolStripButton");
+                ToolStripItem settings = Button(form, "settingsToolStripButton");
+
+                start.PerformClick();
+                Pump(() => chartView.Controls.Count == 3);
+                Assert.Equal(new[] { 4, 3, 2 },
+                    chartView.Controls.OfType<FieldDeviceViewPanel>().Select(p => p.Device.Id).ToArray());
+                Assert.False(start.Enabled);
+                Assert.False(settings.Enabled);
+                Assert.True(stop.Enabled);
+
+                stop.PerformClick();
+                Assert.True(start.Enabled);
+                Assert.True(settings.Enabled);
+                Assert.False(stop.Enabled);
+            }
+        }
+
+        [Fact]
         public void SettingsOkSavesTheTypedValues()
         {
             using (var form = new SettingsForm())
