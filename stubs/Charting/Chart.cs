@@ -2,20 +2,20 @@
 // is not there (not on Windows): Mono's build of that assembly throws NotImplementedException for
 // everything. It has only the members that FieldDeviceViewPanel calls, and paints just enough to
 // see the trend: each series as a line in its colour and width, scaled to the axis Minimum and
-// Maximum where they are set and else to the points, the axis titles, and the X labels in
-// LabelStyle.Format.
+// Maximum where they are set and else to the points, the axis titles, and the X axis's time
+// labels in LabelStyle.Format.
 using System.Collections.Generic;
 using System.Drawing;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-    public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
+    public enum ChartDashStyle { Solid }
 
-    public enum SeriesChartType { Point, Line }
+    public enum SeriesChartType { Line }
 
-    public enum ChartValueType { Auto, Double, DateTime }
+    public enum ChartValueType { DateTime }
 
-    public enum DateTimeIntervalType { Auto, Number, Seconds, Minutes, Hours, Days }
+    public enum DateTimeIntervalType { Seconds }
 
     public class Chart : Control
     {
@@ -56,15 +56,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 if (!double.IsNaN(xMin))
                 {
-                    // One label per Interval (seconds for a date-time axis), at most twenty.
-                    double step = area.AxisX.Interval / (area.AxisX.IntervalType == DateTimeIntervalType.Seconds ? 86400.0 : 1.0);
+                    // One time label per Interval (in seconds), at most twenty.
+                    double step = area.AxisX.Interval / 86400.0;
                     if (!(step > 0) || (xMax - xMin) / step > 20)
                         step = (xMax - xMin) / 4;
                     for (double x = xMin; x <= xMax + step / 1000; x += step)
                     {
-                        string label = Series.Count > 0 && Series[0].XValueType == ChartValueType.DateTime
-                            ? DateTime.FromOADate(x).ToString(area.AxisX.LabelStyle.Format)
-                            : x.ToString(area.AxisX.LabelStyle.Format);
+                        string label = DateTime.FromOADate(x).ToString(area.AxisX.LabelStyle.Format);
                         SizeF size = g.MeasureString(label, Font);
                         g.DrawString(label, Font, text, toX(x) - size.Width / 2, plot.Bottom + 2);
                     }
@@ -231,7 +229,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             object y = yValue != null && yValue.Length > 0 ? yValue[0] : null;
             points.Add(new DataPoint
             {
-                XValue = xValue is DateTime ? ((DateTime)xValue).ToOADate() : Convert.ToDouble(xValue),
+                XValue = Convert.ToDouble(xValue),
                 YValue = y == null ? double.NaN : Convert.ToDouble(y),
             });
             series.Invalidate();
