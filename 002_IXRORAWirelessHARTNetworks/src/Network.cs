@@ -115,6 +115,10 @@ namespace IXRORA.WirelessHART.Networks
 			}
 		}
 
+		// <summary>
+		// Reads the links from the gateway and adds, updates and removes devices and connections
+		// to match them, between Refreshing and Refreshed.
+		// </summary>
 		private void RefreshDevicesAndConnections()
 		{
 			// Refreshing is raised before any network read, so handlers run even if the load then

@@ -273,6 +273,12 @@ namespace IXRORA.WirelessHART.Networks
 		/// it is accepted for this request; the validation callbacks in place before are kept in
 		/// the _msOld fields and put back afterwards.
 		/// </summary>
+		/// <param name="webRequest">
+		/// The request to send to the gateway.
+		/// </param>
+		/// <returns>
+		/// Returns the gateway's response to the request.
+		/// </returns>
 		private static HttpWebResponse GetResponse(HttpWebRequest webRequest)
 		{
 			_msOldServerCertificateValidationCallback = ServicePointManager.ServerCertificateValidationCallback;

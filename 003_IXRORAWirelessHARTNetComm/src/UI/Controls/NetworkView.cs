@@ -85,6 +85,9 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
             return false;
         }
 
+        /// <summary>
+        /// Removes the icon of the device with the given id, if there is one.
+        /// </summary>
         public void RemoveDeviceIcon(byte id)
         {
             NetworkDeviceIcon icon = this.deviceIcons[id];
@@ -97,6 +100,9 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
             }
         }
 
+        /// <summary>
+        /// Shows the icon of the device with the given id as connected or disconnected.
+        /// </summary>
         public void UpdateDeviceIcon(byte id, bool isConnected)
         {
             NetworkDeviceIcon icon = this.deviceIcons[id];
@@ -106,12 +112,18 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
             }
         }
 
+        /// <summary>
+        /// Adds a line between the icons of two motes, with its colour and text.
+        /// </summary>
         public void AddConnectionLine(byte moteAId, byte moteBId, Color color, string toolTipText)
         {
             this.connectionLines.Add(moteAId, moteBId);
             this.UpdateConnectionLine(moteAId, moteBId, color, toolTipText);
         }
 
+        /// <summary>
+        /// Gives the line between two motes a new colour and text, if there is such a line.
+        /// </summary>
         public void UpdateConnectionLine(byte moteAId, byte moteBId, Color color, string toolTipText)
         {
             NetworkConnectionLine line = this.connectionLines[moteAId, moteBId];
@@ -123,6 +135,9 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
             }
         }
 
+        /// <summary>
+        /// Removes the line between two motes.
+        /// </summary>
         public void RemoveConnectionLine(byte moteAId, byte moteBId)
         {
             NetworkConnectionLine line = this.connectionLines[moteAId, moteBId];
