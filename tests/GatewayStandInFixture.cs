@@ -81,6 +81,15 @@ namespace IXRORA.Tests
             return xml + "</MOTEINFO>";
         }
 
+        public static string DeviceInfo(params int[] slaveIds)
+        {
+            string xml = "<DEVICEINFO><DEVICECOUNT>" + slaveIds.Length + "</DEVICECOUNT>";
+            for (int i = 0; i < slaveIds.Length; i++)
+                xml += string.Format("<DEVICE{0}><SLAVEID>{1}</SLAVEID><STATUS>0</STATUS><DEVICEFLAG>0</DEVICEFLAG></DEVICE{0}>",
+                    i, slaveIds[i]);
+            return xml + "</DEVICEINFO>";
+        }
+
         public void Dispose()
         {
             try { process.Kill(); } catch (InvalidOperationException) { }

@@ -20,9 +20,7 @@ namespace IXRORA.Tests
         [Fact]
         public void DiagnosticsAreReadOverHttps()
         {
-            gateway.Write("DeviceInfo.xml", "<DEVICEINFO><DEVICECOUNT>2</DEVICECOUNT>" +
-                "<DEVICE0><SLAVEID>2</SLAVEID><STATUS>0</STATUS><DEVICEFLAG>0</DEVICEFLAG></DEVICE0>" +
-                "<DEVICE1><SLAVEID>3</SLAVEID><STATUS>1</STATUS><DEVICEFLAG>0</DEVICEFLAG></DEVICE1></DEVICEINFO>");
+            gateway.Write("DeviceInfo.xml", GatewayStandInFixture.DeviceInfo(2, 3));
             gateway.Write("MoteInfo.xml", GatewayStandInFixture.MoteInfo("1 2 -60 -62", "2 3 -75 -77"));
 
             var diagnostics = new NetworkDiagnostics();

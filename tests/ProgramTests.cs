@@ -106,9 +106,7 @@ namespace IXRORA.Tests
         [Fact]
         public void StartAndStopPollingFromTheToolbar()
         {
-            string device = "<DEVICE{0}><SLAVEID>{1}</SLAVEID><STATUS>0</STATUS><DEVICEFLAG>0</DEVICEFLAG></DEVICE{0}>";
-            gateway.Write("DeviceInfo.xml", "<DEVICEINFO><DEVICECOUNT>3</DEVICECOUNT>" +
-                string.Format(device, 0, 2) + string.Format(device, 1, 3) + string.Format(device, 2, 4) + "</DEVICEINFO>");
+            gateway.Write("DeviceInfo.xml", GatewayStandInFixture.DeviceInfo(2, 3, 4));
             using (var form = new MainForm())
             {
                 form.Show();
