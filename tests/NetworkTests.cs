@@ -73,18 +73,18 @@ namespace IXRORA.Tests
         }
 
         [Fact]
-        public void RefreshErrorIsRaisedAndTheExceptionStillThrown()
+        public void RefreshErrorAndRefreshedAreRaisedAndTheExceptionStillThrown()
         {
             var network = new Network("127.0.0.1:" + GatewayStandInFixture.FreePort());
             var events = Record(network);
             Assert.Throws<WebException>(() => network.Refresh());
-            Assert.Equal(new[] { "Refreshing", "RefreshError WebException" }, events.ToArray());
+            Assert.Equal(new[] { "Refreshing", "RefreshError WebException", "Refreshed" }, events.ToArray());
 
             network.IPAddress = gateway.Address;
             events.Clear();
             gateway.Write("MoteInfo.xml", "<MOTEINFO></MOTEINFO>");
             Assert.Throws<XmlException>(() => network.Refresh());
-            Assert.Equal(new[] { "Refreshing", "RefreshError XmlException" }, events.ToArray());
+            Assert.Equal(new[] { "Refreshing", "RefreshError XmlException", "Refreshed" }, events.ToArray());
         }
     }
 }

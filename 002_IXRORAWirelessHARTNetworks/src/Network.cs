@@ -100,7 +100,8 @@ namespace IXRORA.WirelessHART.Networks
 		}
 		
 		// <summary>
-		// Refreshes this Network. An exception raises RefreshError and still reaches the caller.
+		// Refreshes this Network. An exception raises RefreshError, then Refreshed, and still
+		// reaches the caller.
 		// </summary>
 		public void Refresh()
 		{
@@ -111,6 +112,7 @@ namespace IXRORA.WirelessHART.Networks
 			catch (Exception exception)
 			{
 				this.OnRefreshError(exception);
+				this.OnRefreshed();
 				throw;
 			}
 		}
@@ -260,7 +262,8 @@ namespace IXRORA.WirelessHART.Networks
 					this.OnDeviceRemoved(removedDev);
 				}
 				
-			// Refreshed is raised only when the whole pass finishes without an exception.
+			// Refreshed is raised here when the whole pass finishes; after an exception Refresh
+			// raises it.
 			this.OnRefreshed();
 		}
 		
