@@ -2,9 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using FieldTalk;
 using IXRORA.WirelessHARTNetComm;
 using IXRORA.WirelessHARTNetComm.Properties;
 using IXRORA.WirelessHARTNetComm.UI.Controls;
@@ -138,6 +142,42 @@ namespace IXRORA.Tests
             gw.StartPolling(2000);
             Assert.True(SpinWait.SpinUntil(() => error != null, 10000));
             Assert.False(gw.IsPolling);
+
+            // A device handler that throws once the connection is open: the connection is closed.
+            var device = new FieldDevice(2);
+            device.PollingCompleted += () => { throw new InvalidOperationException("handler failed"); };
+            Gateway connected = Start(device);
+            string handlerError = null;
+            connected.PollingException += text => handlerError = text;
+
+            connected.StartPolling(2000);
+            Assert.True(SpinWait.SpinUntil(() => handlerError != null, 10000));
+            Assert.Equal("handler failed", handlerError);
+            var master = (MbusMasterFunctions)typeof(Gateway)
+                .GetField("master", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connected);
+            Assert.False(master.isOpen());
+        }
+
+        [Fact]
+        public void ATickLongerThanThePeriodIsNotOverlappedByTheNext()
+        {
+            // A gateway that takes the connection and never answers: each of the six reads times
+            // out three times, so one tick lasts far longer than the 2 s period.
+            var silent = new TcpListener(IPAddress.Loopback, GatewayStandInFixture.FreePort());
+            silent.Start();
+            var gw = new Gateway("127.0.0.1", (short)((IPEndPoint)silent.LocalEndpoint).Port);
+            gw.AddDevice(new FieldDevice(2));
+
+            gw.StartPolling(2000);
+            Thread.Sleep(3000);
+            gw.StopPolling();
+
+            var connections = new List<TcpClient>();
+            while (silent.Pending())
+                connections.Add(silent.AcceptTcpClient());
+            connections.ForEach(c => c.Close());
+            silent.Stop();
+            Assert.Single(connections);
         }
 
         [Fact]

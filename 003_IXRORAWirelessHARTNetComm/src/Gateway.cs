@@ -212,6 +212,11 @@ namespace IXRORA.WirelessHARTNetComm
         /// </summary>
         private void pollDevices(object state)
         {
+            // A tick that comes while the last one is still reading is skipped, so two ticks never
+            // share the master connection and commandResults.
+            if (!System.Threading.Monitor.TryEnter(master))
+                return;
+
             // This runs on the timer's thread, where an exception would end the process; it stops
             // polling and is reported through PollingException instead.
             try
@@ -220,7 +225,15 @@ namespace IXRORA.WirelessHARTNetComm
             }
             catch (Exception ex)
             {
+                // The connection this tick opened is closed before polling stops.
+                if ((master as MbusMasterFunctions).isOpen())
+                    (master as MbusMasterFunctions).closeProtocol();
+
                 OnPollingException(ex.Message);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(master);
             }
         }
 
