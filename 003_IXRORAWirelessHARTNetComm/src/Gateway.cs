@@ -269,6 +269,10 @@ namespace IXRORA.WirelessHARTNetComm
                 return;
             }
 
+            // The tick reads a copy of the slots, so a Clear on another thread cannot empty a slot
+            // between its null check and its use.
+            FieldDevice[] devices = (FieldDevice[])this.devices.Clone();
+
             // Devices are read one after another over the single connection; a slow device delays
             // the ones after it within the same tick.
             for (int i = 0; i < devices.Length; i++)
