@@ -129,8 +129,13 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                 // twice.
                 if (!ReferenceEquals(value, device))
                 {
-                    // Handlers on the device being replaced stay attached, so it can still raise
+                    // The device being replaced loses this panel's handlers, so it no longer raises
                     // events into this panel.
+                    if (device != null)
+                    {
+                        device.PollingCompleted -= new GatewayDevicePollingCompletedEventHandler(device_PollingCompleted);
+                        device.PollingException -= new GatewayPollingExceptionEventHandler(device_PollingException);
+                    }
                     bool deviceNotNull = value != null;
 
                     device = value;
