@@ -229,6 +229,8 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                 e.Graphics.DrawImage(Image,
                     new Rectangle(0, 0, original.Width, original.Height), 0, 0,
                     Image.Width, Image.Height, GraphicsUnit.Pixel, attributes);
+                attributes.Dispose();
+                original.Dispose();
             }
         }
 
