@@ -329,6 +329,8 @@ namespace IXRORA.WirelessHARTNetComm.UI.Forms
 
         private void networkView_SetBackgroundImage(string filename)
         {
+            Image previousImage = networkView.BackgroundImage;
+
             // An empty path or "(none)", in any letter case, clears the image instead of loading a
             // file.
             if (!string.IsNullOrEmpty(filename) && filename.ToLower() != "(none)")
@@ -350,6 +352,12 @@ namespace IXRORA.WirelessHARTNetComm.UI.Forms
             {
                 networkView.BackgroundImageLayout = ImageLayout.None;
                 networkView.BackgroundImage = null;
+            }
+
+            // The image that was replaced is released, with the lock on its file.
+            if (previousImage != null && previousImage != networkView.BackgroundImage)
+            {
+                previousImage.Dispose();
             }
         }
     }
