@@ -226,8 +226,8 @@ namespace IXRORA.WirelessHARTNetComm
             catch (Exception ex)
             {
                 // The connection this tick opened is closed before polling stops.
-                if ((master as MbusMasterFunctions).isOpen())
-                    (master as MbusMasterFunctions).closeProtocol();
+                if (master.isOpen())
+                    master.closeProtocol();
 
                 OnPollingException(ex.Message);
             }
@@ -241,8 +241,8 @@ namespace IXRORA.WirelessHARTNetComm
         {
             // update port number from configuration
             master.port = portNo;
-            (master as MbusMasterFunctions).setTimeout(Properties.Settings.Default.GatewayTimeout);
-            (master as MbusMasterFunctions).setRetryCnt(2);
+            master.setTimeout(Properties.Settings.Default.GatewayTimeout);
+            master.setRetryCnt(2);
 
             // The connection is opened and closed on every tick, so each poll reads the current
             // port and timeout settings.
@@ -263,8 +263,8 @@ namespace IXRORA.WirelessHARTNetComm
 
                 // Closes the protocol only if it reports open, so a failed open is not left half
                 // open before returning.
-                if ((master as MbusMasterFunctions).isOpen())
-                    (master as MbusMasterFunctions).closeProtocol();
+                if (master.isOpen())
+                    master.closeProtocol();
                 
                 return;
             }
@@ -366,7 +366,7 @@ namespace IXRORA.WirelessHARTNetComm
                 }
             }
 
-            (master as MbusMasterFunctions).closeProtocol();
+            master.closeProtocol();
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace IXRORA.WirelessHARTNetComm
             short[] regData = new short[regCount];
             // The register number is shifted by one, so callers give a zero-based register and the
             // library receives it one-based.
-            int returnCode = (master as MbusMasterFunctions).readMultipleRegisters(deviceId, startReg + 1, regData);
+            int returnCode = master.readMultipleRegisters(deviceId, startReg + 1, regData);
 
             return new GatewayCommandResult(returnCode, regData);
         }
