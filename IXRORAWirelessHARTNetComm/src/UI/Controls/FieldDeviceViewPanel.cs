@@ -136,10 +136,8 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                         device.PollingCompleted -= new GatewayDevicePollingCompletedEventHandler(device_PollingCompleted);
                         device.PollingException -= new GatewayPollingExceptionEventHandler(device_PollingException);
                     }
-                    bool deviceNotNull = value != null;
-
                     device = value;
-                    if (deviceNotNull)
+                    if (device != null)
                     {
                         device.PollingCompleted += new GatewayDevicePollingCompletedEventHandler(device_PollingCompleted);
                         device.PollingException += new GatewayPollingExceptionEventHandler(device_PollingException);
@@ -182,23 +180,17 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
 
         private void setMessage(string message)
         {
-            MethodInvoker methodInvoker = null;
-
             // Null or empty text is ignored, so the previous message stays.
             if (!string.IsNullOrEmpty(message))
             {
                 if (messageLabel.InvokeRequired)
                 {
-                    if (methodInvoker == null)
-                    {
-                        methodInvoker = () =>
-                        {
-                            messageLabel.Text = message;
-                            messageLabel.BringToFront();
-                        };
-                    }
                     // Invoke blocks the polling thread until the label is updated.
-                    Invoke(methodInvoker);
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        messageLabel.Text = message;
+                        messageLabel.BringToFront();
+                    }));
                 }
                 else
                 {
@@ -221,20 +213,14 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         /// </summary>
         private void device_PollingCompleted()
         {
-            MethodInvoker methodInvoker = null;
-
             if (panel1.InvokeRequired)
             {
-                if (methodInvoker == null)
+                Invoke(new MethodInvoker(() =>
                 {
-                    methodInvoker = () =>
-                    {
-                        chart1_AddData();
-                        deviceVariableDataGridView_SetDataSource();
-                        panel1.BringToFront();
-                    };
-                }
-                Invoke(methodInvoker);
+                    chart1_AddData();
+                    deviceVariableDataGridView_SetDataSource();
+                    panel1.BringToFront();
+                }));
             }
             else
             {
