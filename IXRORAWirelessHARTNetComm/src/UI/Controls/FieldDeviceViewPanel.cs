@@ -26,9 +26,9 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         private double chartTimeInterval = 60;
 
         private Label messageLabel = new Label();
-        private Panel panel1 = new Panel();
-        private Chart chart1 = new Chart();
-        private Panel panel2 = new Panel();
+        private Panel dataPanel = new Panel();
+        private Chart pvChart = new Chart();
+        private Panel deviceVariablePanel = new Panel();
         private DataGridView deviceVariableDataGridView = new DataGridView();
         private IBindingList deviceVariables = new BindingList<INamedValueEntity>();
 
@@ -45,37 +45,37 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
             messageLabel.Padding = new System.Windows.Forms.Padding(10);
             messageLabel.TextAlign = ContentAlignment.MiddleCenter;
 
-            // Panel 1
-            panel1.BackColor = Color.Black;
-            panel1.Dock = DockStyle.Fill;
-            panel1.Padding = new System.Windows.Forms.Padding(10);
+            // Data Panel
+            dataPanel.BackColor = Color.Black;
+            dataPanel.Dock = DockStyle.Fill;
+            dataPanel.Padding = new System.Windows.Forms.Padding(10);
 
-            // Chart 1 
-            chart1.Dock = DockStyle.Fill;
-            chart1.ChartAreas.Add(new ChartArea());
-            chart1.ChartAreas[0].BorderDashStyle = ChartDashStyle.Solid;
-            chart1.Series.Add(new Series());
-            chart1.Series[0].BorderWidth = 4;
-            chart1.Series[0].ChartType = SeriesChartType.Line;
-            chart1.Series[0].Color = Color.Red;
-            chart1.Series[0].XValueType = ChartValueType.DateTime;
-            chart1.ChartAreas[0].AxisX.LabelStyle.Format = "h:mm";
-            chart1.ChartAreas[0].AxisX.Title = "Local Time";
-            chart1.ChartAreas[0].AxisX.IntervalType = DateTimeIntervalType.Seconds;
-            chart1.ChartAreas[0].AxisX.Interval = chartTimeInterval;
-            chart1.ChartAreas[0].AxisX.IsStartedFromZero = false;
+            // PV Chart
+            pvChart.Dock = DockStyle.Fill;
+            pvChart.ChartAreas.Add(new ChartArea());
+            pvChart.ChartAreas[0].BorderDashStyle = ChartDashStyle.Solid;
+            pvChart.Series.Add(new Series());
+            pvChart.Series[0].BorderWidth = 4;
+            pvChart.Series[0].ChartType = SeriesChartType.Line;
+            pvChart.Series[0].Color = Color.Red;
+            pvChart.Series[0].XValueType = ChartValueType.DateTime;
+            pvChart.ChartAreas[0].AxisX.LabelStyle.Format = "h:mm";
+            pvChart.ChartAreas[0].AxisX.Title = "Local Time";
+            pvChart.ChartAreas[0].AxisX.IntervalType = DateTimeIntervalType.Seconds;
+            pvChart.ChartAreas[0].AxisX.Interval = chartTimeInterval;
+            pvChart.ChartAreas[0].AxisX.IsStartedFromZero = false;
             // Only the first panel created sets the shared start time; later panels reuse it.
             if (chartStartTime == null)
             {
                 chartStartTime = DateTime.Now;
             }
-            chart1.ChartAreas[0].AxisX.Minimum = chartStartTime.Value.ToOADate();
-            chart1.ChartAreas[0].AxisY.IsStartedFromZero = false;
+            pvChart.ChartAreas[0].AxisX.Minimum = chartStartTime.Value.ToOADate();
+            pvChart.ChartAreas[0].AxisY.IsStartedFromZero = false;
 
-            // Panel 2
-            panel2.Dock = DockStyle.Right;
-            panel2.Padding = new System.Windows.Forms.Padding(20, 0, 0, 0);
-            panel2.Width = 200;
+            // Device Variable Panel
+            deviceVariablePanel.Dock = DockStyle.Right;
+            deviceVariablePanel.Padding = new System.Windows.Forms.Padding(20, 0, 0, 0);
+            deviceVariablePanel.Width = 200;
 
             // Device Variable Data Grid View
             deviceVariableDataGridView.AllowUserToAddRows = false;
@@ -111,10 +111,10 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
 
             // Adding
             Controls.Add(messageLabel);
-            Controls.Add(panel1);
-            panel1.Controls.Add(chart1);
-            panel1.Controls.Add(panel2);
-            panel2.Controls.Add(deviceVariableDataGridView);
+            Controls.Add(dataPanel);
+            dataPanel.Controls.Add(pvChart);
+            dataPanel.Controls.Add(deviceVariablePanel);
+            deviceVariablePanel.Controls.Add(deviceVariableDataGridView);
 
             // View reset
             Reset();
@@ -202,8 +202,8 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
 
         private void clearDataSources()
         {
-            chart1.Series[0].Points.Clear();
-            chart1.ChartAreas[0].AxisY.Title = null;
+            pvChart.Series[0].Points.Clear();
+            pvChart.ChartAreas[0].AxisY.Title = null;
             deviceVariableDataGridView.DataSource = null;
         }
 
@@ -213,20 +213,20 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         /// </summary>
         private void device_PollingCompleted()
         {
-            if (panel1.InvokeRequired)
+            if (dataPanel.InvokeRequired)
             {
                 Invoke(new MethodInvoker(() =>
                 {
-                    chart1_AddData();
+                    pvChart_AddData();
                     deviceVariableDataGridView_SetDataSource();
-                    panel1.BringToFront();
+                    dataPanel.BringToFront();
                 }));
             }
             else
             {
-                chart1_AddData();
+                pvChart_AddData();
                 deviceVariableDataGridView_SetDataSource();
-                panel1.BringToFront();
+                dataPanel.BringToFront();
             }
         }
 
@@ -235,7 +235,7 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
             setMessage(errorText);
         }
 
-        private void chart1_AddData()
+        private void pvChart_AddData()
         {
             if (device != null)
             {
@@ -246,24 +246,24 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                     if (device.PrimaryVariable.Value != null)
                     {
                         DateTime pvTimeStamp = DateTime.Now;
-                        chart1.Series[0].Points.AddXY(pvTimeStamp.ToOADate(), device.PrimaryVariable.Value);
-                        chart1.ChartAreas[0].RecalculateAxesScale();
-                        chart1.ChartAreas[0].AxisY.Title = string.Format("PV ({0})", device.PrimaryVariable.GetEngineeringUnit());
+                        pvChart.Series[0].Points.AddXY(pvTimeStamp.ToOADate(), device.PrimaryVariable.Value);
+                        pvChart.ChartAreas[0].RecalculateAxesScale();
+                        pvChart.ChartAreas[0].AxisY.Title = string.Format("PV ({0})", device.PrimaryVariable.GetEngineeringUnit());
                         // @Workaround: After resetting the series points collection and assigning a new point series, 
                         // the x-axis min and max values could not be set anymore mannually.
                         // Explicit assigning XAxes is done only for the first data point assigned to the chart.
-                        if (chart1.Series[0].Points.Count == 1)
+                        if (pvChart.Series[0].Points.Count == 1)
                         {
                             setChartXAxes(pvTimeStamp);
                         }
                         // @Workaround end.
 
-                        if (pvTimeStamp.ToOADate() > chart1.ChartAreas[0].AxisX.Maximum)
+                        if (pvTimeStamp.ToOADate() > pvChart.ChartAreas[0].AxisX.Maximum)
                         {
-                            chart1.Series[0].Points.RemoveAt(0);
-                            if (chart1.Series[0].Points.Count > 0)
+                            pvChart.Series[0].Points.RemoveAt(0);
+                            if (pvChart.Series[0].Points.Count > 0)
                             {
-                                setChartXAxes(DateTime.FromOADate(chart1.Series[0].Points[0].XValue));
+                                setChartXAxes(DateTime.FromOADate(pvChart.Series[0].Points[0].XValue));
                             }
                         }
                     }
@@ -273,8 +273,8 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
 
         private void setChartXAxes(DateTime dt)
         {
-            chart1.ChartAreas[0].AxisX.Minimum = dt.ToOADate();
-            chart1.ChartAreas[0].AxisX.Maximum = dt.AddSeconds(chartTotalTime).ToOADate();
+            pvChart.ChartAreas[0].AxisX.Minimum = dt.ToOADate();
+            pvChart.ChartAreas[0].AxisX.Maximum = dt.AddSeconds(chartTotalTime).ToOADate();
         }
 
         /// <summary>
@@ -312,31 +312,31 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         {
             if (chartTotalTime <= 20 * 60)
             {
-                chart1.ChartAreas[0].AxisX.Interval = 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 60;
             }
             else if (chartTotalTime <= 45 * 60)
             {
-                chart1.ChartAreas[0].AxisX.Interval = 2 * 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 2 * 60;
             }
             else if (chartTotalTime <= 120 * 60)
             {
-                chart1.ChartAreas[0].AxisX.Interval = 5 * 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 5 * 60;
             }
             else if (chartTotalTime <= 240 * 60)
             {
-                chart1.ChartAreas[0].AxisX.Interval = 10 * 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 10 * 60;
             }
             else if (chartTotalTime <= 360 * 60)
             {
-                chart1.ChartAreas[0].AxisX.Interval = 15 * 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 15 * 60;
             }
             else if (chartTotalTime <= 720 * 60)
             {
-                chart1.ChartAreas[0].AxisX.Interval = 30 * 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 30 * 60;
             }
             else
             {
-                chart1.ChartAreas[0].AxisX.Interval = 60 * 60;
+                pvChart.ChartAreas[0].AxisX.Interval = 60 * 60;
             }
         }
     }
