@@ -98,8 +98,7 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         {
             get
             {
-                Point point = this.Location;
-                int x = point.X + this.Size.Width/2;
+                int x = this.Location.X + this.Size.Width/2;
                 int y = this.Location.Y + this.Size.Height/2;
                 return new Point(x, y);
             }
@@ -109,8 +108,7 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         {
             get
             {
-                Point point = this.Location;
-                int x = point.X + this.Size.Width/2;
+                int x = this.Location.X + this.Size.Width/2;
                 int y = this.Location.Y;
                 return new Point(x, y);
             }
@@ -120,8 +118,7 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         {
             get
             {
-                Point point = this.Location;
-                int x = point.X + this.Size.Width-1;
+                int x = this.Location.X + this.Size.Width-1;
                 int y = this.Location.Y + this.Size.Height / 2;
                 return new Point(x, y);
             }
@@ -131,8 +128,7 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         {
             get
             {
-                Point point = this.Location;
-                int x = point.X + this.Size.Width / 2;
+                int x = this.Location.X + this.Size.Width / 2;
                 int y = this.Location.Y + this.Size.Height-1;
                 return new Point(x, y);
             }
@@ -142,8 +138,7 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
         {
             get
             {
-                Point point = this.Location;
-                int x = point.X;
+                int x = this.Location.X;
                 int y = this.Location.Y + this.Size.Height / 2;
                 return new Point(x, y);
             }
@@ -214,7 +209,6 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                 rectangle.Inflate(-2, -2);
                 ControlPaint.DrawFocusRectangle(e.Graphics, rectangle);
 
-                Bitmap original = new Bitmap(Image.Width, Image.Height);
                 // The colour matrix draws a faint, mostly transparent tinted copy of the image
                 // over itself to mark focus.
                 float[][] matrix = new float[][]{
@@ -227,10 +221,9 @@ namespace IXRORA.WirelessHARTNetComm.UI.Controls
                 ImageAttributes attributes = new ImageAttributes();
                 attributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                 e.Graphics.DrawImage(Image,
-                    new Rectangle(0, 0, original.Width, original.Height), 0, 0,
+                    new Rectangle(0, 0, Image.Width, Image.Height), 0, 0,
                     Image.Width, Image.Height, GraphicsUnit.Pixel, attributes);
                 attributes.Dispose();
-                original.Dispose();
             }
         }
 
