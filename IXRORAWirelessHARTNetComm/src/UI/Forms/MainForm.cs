@@ -156,8 +156,6 @@ namespace IXRORA.WirelessHARTNetComm.UI.Forms
                 stopToolStripButton.Enabled = false;
                 settingsToolStripButton.Enabled = true;
 
-                Cursor.Current = Cursors.Default;
-
                 string message =
                     string.Format("Unable to poll gateway: {0}.", ex.Message);
                 MessageBox.Show(message, Application.ProductName,
