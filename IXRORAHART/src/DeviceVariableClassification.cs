@@ -51,8 +51,7 @@ namespace IXRORA.HART
         /// </summary>
         public void AddEngineeringUnit(byte code, string description)
         {
-            var x = new EngineeringUnit(code, description);
-            this.AddEngineeringUnit(x);
+            this.AddEngineeringUnit(new EngineeringUnit(code, description));
         }
 
         /// <summary>

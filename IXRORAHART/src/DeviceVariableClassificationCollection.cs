@@ -65,8 +65,7 @@ namespace IXRORA.HART
         /// </summary>
         public void Add(byte code, string description)
         {
-            var x = new DeviceVariableClassification(code, description);
-            this.Add(x);
+            this.Add(new DeviceVariableClassification(code, description));
         }
 
         public System.Collections.Generic.IEnumerator<DeviceVariableClassification> GetEnumerator()

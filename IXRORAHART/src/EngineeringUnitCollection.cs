@@ -66,8 +66,7 @@ namespace IXRORA.HART
         /// </summary>
         public void Add(byte code, string description)
         {
-            var x = new EngineeringUnit(code, description);
-            this.Add(x);
+            this.Add(new EngineeringUnit(code, description));
         }
 
         /// <summary>

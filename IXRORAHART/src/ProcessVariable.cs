@@ -66,11 +66,9 @@ namespace IXRORA.HART
         /// <param name="defaultReturnValue">沒有數據時所返回的默認值</param>
         public string GetFormmatedValue(string defaultReturnValue)
         {
-            var temp = this.GetFormmatedValue();
-
             // Only a missing value triggers the default; a value with an unknown unit still
             // returns a string such as "3 (?)".
-            return null != temp ? temp : defaultReturnValue;
+            return this.GetFormmatedValue() ?? defaultReturnValue;
         }
 
         /// <summary>
@@ -82,14 +80,11 @@ namespace IXRORA.HART
             // classification; without it the lookup relies on the code alone.
             if (this.unitCode.HasValue && this.classificationCode.HasValue)
             {
-                var unitCode = this.unitCode.Value;
-                var classificationCode = this.classificationCode.Value;
-                return HART.EngineeringUnitManager.GetEngineeringUnitDescription(unitCode, classificationCode);
+                return HART.EngineeringUnitManager.GetEngineeringUnitDescription(this.unitCode.Value, this.classificationCode.Value);
             }
             else if (this.unitCode.HasValue)
             {
-                var unitCode = this.unitCode.Value;
-                return HART.EngineeringUnitManager.GetEngineeringUnitDescription(unitCode);
+                return HART.EngineeringUnitManager.GetEngineeringUnitDescription(this.unitCode.Value);
             }
             // Returned when no unit code is set, even if a classification code is.
             return "?";
