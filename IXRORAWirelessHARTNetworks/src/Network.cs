@@ -134,8 +134,8 @@ namespace IXRORA.WirelessHART.Networks
 			
 			// Ids seen in this pass; anything held but not listed here is treated as lost once the
 			// loop ends.
-			List<string> applyedConnectionsId = new List<string>();
-			List<byte> applyedDevicesId = new List<byte>();
+			List<string> appliedConnectionIds = new List<string>();
+			List<byte> appliedDeviceIds = new List<byte>();
 			
 			foreach (NetworkDiagnosticsConnectionDataMapper m in connInfo)
 			{
@@ -171,17 +171,17 @@ namespace IXRORA.WirelessHART.Networks
 				
 				// The same link or mote can appear in several entries, so ids are recorded only
 				// once.
-				if (!applyedConnectionsId.Contains(c.Id))
+				if (!appliedConnectionIds.Contains(c.Id))
 				{
-					applyedConnectionsId.Add(c.Id);
+					appliedConnectionIds.Add(c.Id);
 				}
-				if(!applyedDevicesId.Contains(m.MoteA))
+				if(!appliedDeviceIds.Contains(m.MoteA))
 				{
-					applyedDevicesId.Add(m.MoteA);
+					appliedDeviceIds.Add(m.MoteA);
 				}
-				if(!applyedDevicesId.Contains(m.MoteB))
+				if(!appliedDeviceIds.Contains(m.MoteB))
 				{
-					applyedDevicesId.Add(m.MoteB);
+					appliedDeviceIds.Add(m.MoteB);
 				}
 			}
 			
@@ -193,14 +193,14 @@ namespace IXRORA.WirelessHART.Networks
 				NetworkDevice gateway = NetworkDeviceFactory.Create("Gateway", 0);
 				gateway.IsConnected = true;
 				this.devices.Add(gateway);
-				applyedDevicesId.Add(0);
+				appliedDeviceIds.Add(0);
 				this.OnDeviceAdded(gateway);
 			}
 			else
 			{
 				// Id 0 is marked as seen on both paths so the removal pass below never drops the
 				// gateway.
-				applyedDevicesId.Add(0);
+				appliedDeviceIds.Add(0);
 				// This assumes the entry at index 0 is the gateway; the collection indexer is also
 				// used with a device id further down.
 				this.OnDeviceUpdated(this.devices[0]);
@@ -212,7 +212,7 @@ namespace IXRORA.WirelessHART.Networks
 				
 				foreach (NetworkDevice dev in this.devices)
 				{
-					if(!applyedDevicesId.Contains(dev.Id))
+					if(!appliedDeviceIds.Contains(dev.Id))
 					{
 						removedDeviceIds.Add(dev.Id);
 					}
@@ -237,7 +237,7 @@ namespace IXRORA.WirelessHART.Networks
 				// present.
 				foreach(NetworkConnection conn in this.connections)
 				{
-					if(!applyedConnectionsId.Contains(conn.Id) && !removedConnections.Contains(conn))
+					if(!appliedConnectionIds.Contains(conn.Id) && !removedConnections.Contains(conn))
 					{
 						removedConnections.Add(conn);
 					}

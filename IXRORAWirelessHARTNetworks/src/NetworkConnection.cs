@@ -443,9 +443,7 @@ namespace IXRORA.WirelessHART.Networks
 		/// </param>
 		public void Add(NetworkConnection item) 
 		{
-			// The cast to object makes this a reference comparison, while the overloaded == would
-			// also handle null correctly.
-			if (item == (object)null) 
+			if (item == null) 
 				throw new ArgumentNullException("item", "Value for item cannot be null.");
 
 			// A duplicate is any connection with the same ordered pair, found through the

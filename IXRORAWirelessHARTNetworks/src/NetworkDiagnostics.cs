@@ -126,13 +126,13 @@ namespace IXRORA.WirelessHART.Networks
 			// count of 3 needs STAT0, STAT1 and STAT2, and any extra STATn nodes are ignored. A
 			// count of zero or below yields an empty collection.
 			int i = 0;
-			int iStat = 0;
+			int statCount = 0;
 			nodeName = "STATCOUNT";
 			if (!TryGetNode(nodeName, parent, out node))
 				throw new XmlException(String.Format("Node '{0}' could not be found in XML document.", nodeName));
-			if (!int.TryParse(node.InnerText, out iStat))
+			if (!int.TryParse(node.InnerText, out statCount))
 				throw new FormatException(String.Format("Node '{0}' could not be parsed into an integer data type.", nodeName));
-			for (i = 0; i < iStat; i++)
+			for (i = 0; i < statCount; i++)
 			{
 				nodeName = "STAT" + i.ToString();
 				if (!TryGetNode(nodeName, parent, out node))
@@ -250,14 +250,14 @@ namespace IXRORA.WirelessHART.Networks
             // document order.
             string slaveID, status, deviceFlag;
 			// Loop through all child "DEVICE" nodes
-			foreach (XmlNode _node in parent.ChildNodes)
+			foreach (XmlNode childNode in parent.ChildNodes)
 			{
-				nodeName = _node.Name;
+				nodeName = childNode.Name;
 				if (validNameRegex.IsMatch(nodeName))
 				{
-					slaveID = GetNodeInnerText("SLAVEID", _node);
-                    status = GetNodeInnerText("STATUS", _node);
-                    deviceFlag = GetNodeInnerText("DEVICEFLAG", _node);
+					slaveID = GetNodeInnerText("SLAVEID", childNode);
+                    status = GetNodeInnerText("STATUS", childNode);
+                    deviceFlag = GetNodeInnerText("DEVICEFLAG", childNode);
 
 					// Each child must hold an integer in SLAVEID, STATUS and DEVICEFLAG, or the
 					// constructor throws FormatException.
